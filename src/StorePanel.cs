@@ -92,7 +92,7 @@ public class StorePanel : BasePanel
 	
 	public void OnRestoreButtonClicked()
 	{
-		
+		Singleton<InAppPurchases>.Instance.RestorePurchases ();
 	}
 	
 }
