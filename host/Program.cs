@@ -1,6 +1,5 @@
-// The start. It does Unity's part: builds the scene in code (the objects and inspector values a
-// Unity scene would hold), runs frames of 1/30 s and turns typed lines into taps:
-//   click METHOD [NAME]  wait SECONDS  tap X Y  tree
+// The start, doing Unity's part: builds the scene in code (what a Unity scene would hold), runs
+// frames and turns typed lines into taps: click METHOD [NAME], wait SECONDS, tap X Y, tree.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -8,8 +8,7 @@ public enum eAdsLoop
 }
 
 /// <summary>
-/// Shows the ad network's banner and ads. A rewarded video that was watched unlocks
-/// InAppPurchases.itemToUnlock.
+/// The ad network's banner and ads; a watched rewarded video unlocks InAppPurchases.itemToUnlock.
 /// </summary>
 public class AdvertisementManager : MonoBehaviour
 {

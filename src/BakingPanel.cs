@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Baking screen between the ingredients and the icing.
-/// </summary>
 public class BakingPanel : BasePanel
 {
 	public void OnNextButtonClicked ()

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The shine burst played when the player goes on to the next step.
-/// </summary>
 public class EmitShineParticles : MonoBehaviour
 {
 	public static EmitShineParticles Instance {

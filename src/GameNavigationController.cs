@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The screen stack. A pushed state's panel prefab is instantiated under this object and lies over
-/// the panels below, which stay active.
+/// The screen stack: a pushed panel lies over the ones below, which stay active.
 /// </summary>
 public class GameNavigationController : MonoBehaviour
 {

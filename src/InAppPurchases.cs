@@ -9,7 +9,6 @@ public class InAppPurchases : MonoBehaviour
 	public string itemToUnlockText;
 	public Texture itemToUnlockTexture;
 	public bool EverythingUnlocked;
-	private const string everythingProduct = "unlock_everything";
 
 	private void Awake ()
 	{
@@ -18,12 +17,12 @@ public class InAppPurchases : MonoBehaviour
 	
 	public void purchaseEverything ()
 	{
-		AppStore.Purchase (everythingProduct, OnEverythingAnswered);
+		AppStore.Purchase ("unlock_everything", OnEverythingAnswered);
 	}
 	
 	public void RestorePurchases ()
 	{
-		AppStore.Restore (everythingProduct, OnEverythingAnswered);
+		AppStore.Restore (OnEverythingAnswered);
 	}
 	
 	private void OnEverythingAnswered (bool paid)

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Plays the game's sounds: one-shot effects, and the in-game loop set on loopSource.
-/// </summary>
 public class SoundManager : MonoBehaviour
 {
 	public AudioSource soundSource;

@@ -12,7 +12,6 @@ public static class NGUITools
 	}
 }
 
-// The panel fills the screen.
 public class UIPanel : MonoBehaviour
 {
 	public float width { get { return Screen.width; } }

@@ -31,7 +31,7 @@ public static class AppStore
 {
 	public static bool paid;
 	public static void Purchase (string product, Action<bool> done) { Answer ("buy " + product, done); }
-	public static void Restore (string product, Action<bool> done) { Answer ("restore " + product, done); }
+	public static void Restore (Action<bool> done) { Answer ("restore", done); }
 	static void Answer (string request, Action<bool> done)
 	{
 		Console.WriteLine ("app store: " + request + (paid ? ": paid" : ": not paid"));
