@@ -1,5 +1,5 @@
-// Stand-in for the NGUI library: only the members the game calls. Widgets keep their values and
-// tweens move them over time; nothing is drawn.
+// Stand-in for the NGUI library: only the members the game calls. Widgets keep their values;
+// nothing is drawn.
 using UnityEngine;
 
 public static class NGUITools
