@@ -129,6 +129,13 @@ public class FinalEatingPanel : BasePanel
 	{
 	}
 	
+	private void OnDestroy ()
+	{
+		if (tex != null) {
+			Destroy (tex);
+		}
+	}
+	
 	public void OnReplayButtonClicked ()
 	{	
 		Singleton<SoundManager>.Instance.PlayButtonClickSound ();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -119,7 +120,10 @@ public class GameTests
 		Assert.Equal (new[] { "1245 pixels" }, Lines (text, "eaten: "));
 		Run ("click PLayAgainLockedButton");
 		Assert.Equal ("Pineapple Cake", Find<WatchVideoPopUp> ().itemText.text);
+		object capture = typeof (FinalEatingPanel).GetField ("tex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (final);
 		text = Run ("click OnCloseButtonClicked", "click OnShareButtonClicked", "click OnReplayButtonClicked");
+		// The capture is destroyed with its panel.
+		Assert.True (capture is Texture2D texture && texture == null);
 		Assert.Contains ("share: Hey", text);
 		Assert.Equal ("SelectionScene", Lines (text, "screen: ").Last ());
 	}
