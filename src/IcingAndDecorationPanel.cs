@@ -6,7 +6,7 @@ using UnityEngine;
 public class IcingAndDecorationPAnel : BasePanel
 {
 	
-	private BaseItem itemsToUnlock;
+	private BaseItem itemToUnlock;
 	public Texture[] cakesOnScreen;
 	public UITexture cakeTexture;
 	public GameObject  itemsParent;
@@ -33,7 +33,7 @@ public class IcingAndDecorationPAnel : BasePanel
 	
 	public void OnAddonClicked (GameObject Item)
 	{
-		itemsToUnlock = Singleton<GameManager>.Instance.decorationDictionary[Item.name];
+		itemToUnlock = Singleton<GameManager>.Instance.decorationDictionary[Item.name];
 		Singleton<SoundManager>.Instance.PlayTapButtonSound ();
 		if (! Singleton<GameManager>.Instance.decorationDictionary[Item.name].isLocked) {
 			GameObject addImage=NGUITools.AddChild (itemsParent,addOnItems);
@@ -45,7 +45,7 @@ public class IcingAndDecorationPAnel : BasePanel
 			addImage.gameObject.name=prefabCounter.ToString ();
 			prefabCounter++;
 		} else {	
-			Singleton<InAppPurchases>.Instance.itemToUnlock=itemsToUnlock;
+			Singleton<InAppPurchases>.Instance.itemToUnlock=itemToUnlock;
 			Singleton<InAppPurchases>.Instance.itemToUnlockText= Singleton<GameManager>.Instance.decorationDictionary[Item.name].itemName;           
 			Singleton<InAppPurchases>.Instance.itemToUnlockTexture=Item.GetComponent<UITexture> ().mainTexture;
 			GameNavigationController.Instance.PushPanel (GameNavigationController.GameState.WatchVideoPopUp);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SelectionScreenPanel : BasePanel
 {
-	private BaseItem itemsToUnlock;
+	private BaseItem itemToUnlock;
 	
 	public GameObject[] cakesOnScreen;
 	public UITexture cakeTexture;
@@ -61,7 +61,7 @@ public class SelectionScreenPanel : BasePanel
 	public void OnGridButtonClicked (GameObject Item)
 	{
 		
-		itemsToUnlock = Singleton<GameManager>.Instance.selectionCakeDictionary[Item.name];
+		itemToUnlock = Singleton<GameManager>.Instance.selectionCakeDictionary[Item.name];
 		if (!Singleton<GameManager>.Instance.selectionCakeDictionary[Item.name].isLocked) {
 			for (int i=0; i<cakesOnScreen.Length; i++) {
 				cakesOnScreen [i].SetActive (false);
@@ -77,7 +77,7 @@ public class SelectionScreenPanel : BasePanel
 		} else {
 			// For a locked cake, the item, its name and its tile texture are stashed for the
 			// unlock popup.
-			Singleton<InAppPurchases>.Instance.itemToUnlock=itemsToUnlock;
+			Singleton<InAppPurchases>.Instance.itemToUnlock=itemToUnlock;
 			Singleton<InAppPurchases>.Instance.itemToUnlockText=Singleton<GameManager>.Instance.selectionCakeDictionary[Item.name].itemName;
 			Singleton<InAppPurchases>.Instance.itemToUnlockTexture=Item.GetComponent<UITexture>().mainTexture;
 			GameNavigationController.Instance.PushPanel (GameNavigationController.GameState.WatchVideoPopUp);
