@@ -18,7 +18,7 @@ public class FinalEatingPanel : BasePanel
 	private void Start ()
 	{
 		Singleton<SoundManager>.Instance.PlayFinalSound ();
-		GameObject  imageAdd=NGUITools.AddChild (cakeParent,Singleton<GameManager>.Instance.cakeImage);
+		NGUITools.AddChild (cakeParent,Singleton<GameManager>.Instance.cakeImage);
 		mpaint.GetComponent<Renderer>().material.mainTexture =Singleton<GameManager>.Instance.eatingCakeImage;
 		mpaint.gameObject.GetComponent<unitycoder_EatingPaint.EatingPaint>().InitializeEverything();	
 		mpaint.gameObject.GetComponent<unitycoder_EatingPaint.EatingPaint>().ReadCurrentCustomBrush();

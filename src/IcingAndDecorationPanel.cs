@@ -37,12 +37,12 @@ public class IcingAndDecorationPAnel : BasePanel
 		Singleton<SoundManager>.Instance.PlayTapButtonSound ();
 		if (! Singleton<GameManager>.Instance.decorationDictionary[Item.name].isLocked) {
 			GameObject addImage=NGUITools.AddChild (itemsParent,addOnItems);
-			addImage.GetComponent< UITexture>().mainTexture=Resources.Load <Texture> (("AddOns/"+Item.name)) as Texture;
+			addImage.GetComponent< UITexture>().mainTexture=Resources.Load <Texture> ("AddOns/"+Item.name);
 			addImage.GetComponent <UITexture>().MakePixelPerfect ();
 			// New add-ons appear 270 units above the prefab's default position.
 			addImage.transform.localPosition=new Vector2(addImage.transform.localPosition.x,addImage.transform.localPosition.y+270);
 			// Added items are named "0", "1", ... in the order they were added.
-			addImage.gameObject.name=prefabCounter.ToString ();
+			addImage.name=prefabCounter.ToString ();
 			prefabCounter++;
 		} else {	
 			Singleton<InAppPurchases>.Instance.itemToUnlock=itemToUnlock;
@@ -82,7 +82,7 @@ public class IcingAndDecorationPAnel : BasePanel
 	
 	public void ActiveWrapContent (GameObject obj)
 	{
-		obj.gameObject.GetComponent<UIWrapContent>().enabled = true;
+		obj.GetComponent<UIWrapContent>().enabled = true;
 	}
 	private void UpdateUIChanges ()
 	{

@@ -47,7 +47,7 @@ public class SelectionScreenPanel : BasePanel
 				if (! Singleton<GameManager>.Instance.selectionCakeDictionary["9"].isLocked) {
 					Singleton<GameManager>.Instance.nineCakeUnlock = true;
 				}
-				cakesInGrid [i].gameObject.SetActive (true);
+				cakesInGrid [i].SetActive (true);
 			}
 				i++;
 		
@@ -68,7 +68,7 @@ public class SelectionScreenPanel : BasePanel
 			}
 			// Item names must be integer strings that index cakesOnScreen; int.Parse throws on
 			// anything else.
-			int j = (int.Parse (Item.name));
+			int j = int.Parse (Item.name);
 			cakesOnScreen [j].SetActive (true);
 			Singleton<GameManager>.Instance.cakeSelectionIndex=j;
 			nextButton.SetActive (true);
@@ -95,7 +95,7 @@ public class SelectionScreenPanel : BasePanel
 	
 	public void ActiveWrapContent (GameObject obj)
 	{
-		obj.gameObject.GetComponent<UIWrapContent>().enabled = true;
+		obj.GetComponent<UIWrapContent>().enabled = true;
 	}
 	private void UpdateUIChanges ()
 	{
