@@ -116,7 +116,7 @@ public class GameTests
 		Assert.Equal ("0", Child (Child (final.cakeParent, 0), 0).name);
 		string text = Run ("wait 0.5", "tap 640 360", "tap 1300 10");
 		Assert.False (final.cakeParent.activeSelf);
-		Assert.Equal (1280, final.mpaint.GetComponent<Renderer> ().material.mainTexture.width);
+		Assert.Equal (Screen.width, final.mpaint.GetComponent<Renderer> ().material.mainTexture.width);
 		Assert.Equal (new[] { "1245 pixels" }, Lines (text, "eaten: "));
 		Run ("click PLayAgainLockedButton");
 		Assert.Equal ("Pineapple Cake", Find<WatchVideoPopUp> ().itemText.text);
